@@ -1,0 +1,10 @@
+namespace RailWorks
+{
+	internal class Properties
+	{
+		public Properties()
+		{
+		}
+		public static string Version = "v6.7c";
+	}
+}
