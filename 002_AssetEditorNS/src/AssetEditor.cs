@@ -13,13 +13,13 @@ namespace AssetEditorNS
       private const string mGameLibName = "plugins\\GameManager.dll";
       private static string mSettingsName = "WrapperSettings.xml";
       // DLL imports
-      [DllImport(mGameLibName)]
+      [DllImport(mGameLibName, CallingConvention = CallingConvention.Cdecl)]
       public static extern int RWInitForWrapper(string commandLine, string[] options, bool assetEditor);
-      [DllImport(mGameLibName)]
+      [DllImport(mGameLibName, CallingConvention = CallingConvention.Cdecl)]
       public static extern bool RWTestCurrentSettings(int width, int height, int aa, bool fs);
-      [DllImport(mGameLibName)]
+      [DllImport(mGameLibName, CallingConvention = CallingConvention.Cdecl)]
       public static extern int RWRun();
-      [DllImport(mGameLibName)]
+      [DllImport(mGameLibName, CallingConvention = CallingConvention.Cdecl)]
       public static extern int RWShutdown();
 
       // for resolution option and other options
