@@ -576,7 +576,7 @@ namespace StringExtractor
                                 {
                                     localisedString.French = reader.Value;
                                 }
-                                else if (elementName == "Spansh")
+                                else if (elementName == "Spanish")
                                 {
                                     localisedString.Spanish = reader.Value;
                                 }
