@@ -312,7 +312,7 @@ public partial class Wrapper : Form
 
             newPackage.Name = packageFilename;
             newPackage.Author = "RSAddOn";
-            newPackage.MD5 = newPackage.calcMD5( "PACKAGE_SALT_PLACEHOLDER" );
+            newPackage.MD5 = newPackage.calcMD5(Package.SALT);
             newPackage.savePI();
         }
 
@@ -427,7 +427,7 @@ public partial class Wrapper : Form
 
         foreach (ZipEntry z in zf)
         {            
-                string t = z.Name.Substring(nLen);
+                string t = z.Name.Substring(nLen).Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar);
 
                 if ( z.Size == 0 )
                     emptyFiles.Add(t);
@@ -484,7 +484,7 @@ public partial class Wrapper : Form
         
         while ((z2 = s.GetNextEntry()) != null)
         {
-            string fullFilename = z2.Name.Substring(nLen);
+            string fullFilename = z2.Name.Substring(nLen).Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar);
             ArrayList delta = null;
 
             // Entries must stay inside the installation folder.
@@ -541,7 +541,7 @@ public partial class Wrapper : Form
         
         // Hide progress bar
         PackagesProgressBar.Visible = false;
-        package.MD5 = package.calcMD5( "PACKAGE_SALT_PLACEHOLDER" );
+        package.MD5 = package.calcMD5(Package.SALT);
         package.savePI();
         // Replaces any earlier entry under the same name.
         mPackages[package.Name] = package;
@@ -558,7 +558,7 @@ public partial class Wrapper : Form
         // data[0] = 3 the skip is 37 * 3 + 2 = 113 bytes, and the rest of the entry is decoded.
         int adjust = 37 * offset + 2;
         string routeXML = System.Text.Encoding.UTF8.GetString(data, adjust, (int)rpkEntry.Size - adjust);
-        DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(rpkEntry.Name.Substring(pathOffset)));
+        DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(rpkEntry.Name.Substring(pathOffset).Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar)));
         return splitRouteXMLStr(routeXML, dirInfo);
     }
 
@@ -583,7 +583,7 @@ public partial class Wrapper : Form
                 continue;
             // DirectoryInfo.ToString gives the path it was built with, so a relative directory
             // yields a relative asset key.
-            String xmlFilename = intoRoutesDI + "\\" + guid + "\\RouteProperties.xml";
+            String xmlFilename = Path.Combine(intoRoutesDI.ToString(), guid, "RouteProperties.xml");
                 
             /* make sure root dir exists and write file */
             FileInfo fi = new FileInfo(xmlFilename);
@@ -618,7 +618,7 @@ public partial class Wrapper : Form
         // Same skip rule as extractRouteDotXml: data[0] = 0 skips 2 bytes, data[0] = 1 skips 39.
         int adjust = 37 * offset + 2;
         string scenarioXML = System.Text.Encoding.UTF8.GetString(data, adjust, (int)rpkEntry.Size - adjust);
-        DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(rpkEntry.Name.Substring(pathOffset)));
+        DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(rpkEntry.Name.Substring(pathOffset).Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar)));
         return splitScenariosXMLStr(scenarioXML, dirInfo);
     }
 
@@ -634,9 +634,9 @@ public partial class Wrapper : Form
                 continue;
             String thisScenarioXmlStr = addScenarioXmlStr.Replace("<cScenarioProperties d:id=", "<cScenarioProperties xmlns:d=\"http://www.brimedor.com/TnT/2003/Delta\" d:version=\"1.0\" d:id=");
             String guid = extractGUID(thisScenarioXmlStr);
-            if (!IsInsideFolder(intoRouteDI.FullName, "Scenarios\\" + guid))
+            if (!IsInsideFolder(intoRouteDI.FullName, Path.Combine("Scenarios", guid)))
                 continue;
-            String xmlFilename = intoRouteDI + "\\Scenarios\\" + guid + "\\ScenarioProperties.xml";
+            String xmlFilename = Path.Combine(intoRouteDI.ToString(), "Scenarios", guid, "ScenarioProperties.xml");
 
             /* make sure root dir exists and write file */
             FileInfo fi = new FileInfo(xmlFilename);
@@ -1066,6 +1066,7 @@ public partial class Wrapper : Form
             if (s.Contains("Driver")) mCommandLine += " -ShowDriverList";
             if (s.Contains("Async")) mCommandLine += " EnableAsyncKeys";
             if (s.Contains("ControlStateDialog")) mCommandLine += " -ShowControlStateDialog";
+            if (s.Contains("Enable Backups")) mCommandLine += " --enable-backups";
         }
     }
 
