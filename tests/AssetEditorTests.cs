@@ -13,7 +13,7 @@ namespace Tests
         static void Main(params string[] args)
         {
             AssetEditor.GetField("mCommandLine", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "start_up_mode=depot");
-            GameFolder.Call(AssetEditor, null, "Main", (object)args);
+            GameFolder.CallOn(AssetEditor, null, "Main", (object)args);
         }
 
         static string Settings(params string[] options)

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
+using System.Collections.Generic;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +23,8 @@ namespace Tests
         public GameFolder()
         {
             Root = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
+            foreach (string folder in Directory.GetDirectories(Built, "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(Path.Combine(Root, folder.Substring(Built.Length + 1)));
             foreach (string file in Directory.GetFiles(Built, "*", SearchOption.AllDirectories))
             {
                 string target = Path.Combine(Root, file.Substring(Built.Length + 1));
@@ -54,11 +58,64 @@ namespace Tests
             try { Directory.Delete(Root, true); } catch (IOException) { }
         }
 
-        /// <summary>Calls a private static or instance member as the program itself does.</summary>
-        public static object Call(Type type, object target, string name, params object[] args)
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+
+        /// <summary>Calls a private static or instance method, found by name and number of arguments.</summary>
+        public static object CallOn(Type type, object target, string name, params object[] args)
         {
-            return type.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance,
-                null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(target, args);
+            try
+            {
+                return type.GetMethods(Any).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            return CallOn(target.GetType(), target, name, args);
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, Any).GetValue(target);
+        }
+
+        /// <summary>
+        /// Runs what opens modal dialogs, answering each as it shows, in order, as a user would.
+        /// </summary>
+        public static void Answer(Action run, params Action<Form>[] answers)
+        {
+            Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
+            HashSet<Form> answered = new HashSet<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.Modal && form.Visible && answered.Add(form))
+                        queue.Dequeue()(form);
+                }
+            };
+            timer.Start();
+            try { run(); }
+            finally { timer.Stop(); }
+            Assert.Empty(queue);
+        }
+
+        /// <summary>The texts a dialog holds, its message box text among them.</summary>
+        public static string Texts(Form form)
+        {
+            return string.Join("\n", form.GetType().GetFields(Any).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))
+                .Concat(form.Controls.Cast<Control>().Select(c => c.Text)));
+        }
+
+        public static Action<Form> Press(DialogResult result)
+        {
+            return form => form.DialogResult = result;
         }
     }
 }

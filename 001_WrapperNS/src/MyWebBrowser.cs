@@ -34,12 +34,12 @@ namespace WrapperNS
 			base.DetachSink();
 		}
 
-		// Without COM (as under Mono) no sink is connected and nothing can be navigated to: that is
-		// a navigation error too.
-		protected override void OnHandleCreated(EventArgs e)
+		// Without COM (as under Mono) no sink is connected and no page can be shown: that is told as
+		// a navigation error when the browser is to be seen.
+		protected override void OnVisibleChanged(EventArgs e)
 		{
-			base.OnHandleCreated(e);
-			if (mCookie == null)
+			base.OnVisibleChanged(e);
+			if (Visible && IsHandleCreated && mCookie == null)
 			{
 				OnNavigateError(new WebBrowserNavigateErrorEventArgs(Url == null ? null : Url.ToString(), null, 0, false));
 			}
