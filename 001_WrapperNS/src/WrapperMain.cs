@@ -92,6 +92,7 @@ public partial class Wrapper : Form
         LanguageCB.Items.AddRange(mValidLanguages);
         WrapperBrowser.NavigateError += WrapperBrowser_NavigateError;
         AuthorTB.TextChanged += licenceCB_SelectedIndexChanged;
+        licenceCB.TextChanged += licenceCB_SelectedIndexChanged;
         loadAndProcessOptions();
     }
 

@@ -277,10 +277,11 @@ public partial class Wrapper : Form
         licenceCB_SelectedIndexChanged(sender, e);
     }
 
-    // Create Package needs files, a licence and an author.
+    // Create Package needs files, a licence and an author. The licence is the one the box shows,
+    // chosen or typed.
     private void licenceCB_SelectedIndexChanged(object sender, EventArgs e)
     {
-        CreatePackageBtn.Enabled = PackagerTV.Nodes.Count > 0 && licenceCB.SelectedIndex > 0 && AuthorTB.Text.Trim().Length > 0;
+        CreatePackageBtn.Enabled = PackagerTV.Nodes.Count > 0 && licenceCB.Items.IndexOf(licenceCB.Text) > 0 && AuthorTB.Text.Trim().Length > 0;
     }
 
     private void CreatePackageBtn_Click(object sender, EventArgs e)
@@ -305,7 +306,7 @@ public partial class Wrapper : Form
         {
             fs.WriteByte((byte)author.Length);
             fs.Write(author, 0, author.Length);
-            fs.WriteByte((byte)(eProtection)licenceCB.SelectedIndex);
+            fs.WriteByte((byte)(eProtection)licenceCB.Items.IndexOf(licenceCB.Text));
             using (ZipOutputStream zip = new ZipOutputStream(fs))
             {
                 foreach (string path in PackagerTV.GetAllLeafPaths())
