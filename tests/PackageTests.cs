@@ -11,7 +11,7 @@ namespace Tests
 {
     public class PackageTests
     {
-        static Wrapper Shown()
+        internal static Wrapper Shown()
         {
             Wrapper wrapper = new Wrapper();
             wrapper.Show();
@@ -36,7 +36,7 @@ namespace Tests
             }
         }
 
-        static string Record(string kind, string guid)
+        internal static string Record(string kind, string guid)
         {
             return "\t\t<" + kind + " d:id=\"7\">\n\t\t\t<ID><cGUID><DevString d:type=\"cDeltaString\">" + guid + "</DevString></cGUID></ID>\n" +
                 "\t\t\t<DisplayName><Localisation-cUserLocalisedString><English d:type=\"cDeltaString\">Name " + guid[0] + "</English></Localisation-cUserLocalisedString></DisplayName>\n\t\t</" + kind + ">\n";

@@ -222,7 +222,9 @@ public partial class Wrapper : Form
             }
 
             // Clearing attributes lets Delete remove a read-only file. RailSim.exe and the
-            // uninstall info must not end up in the package.
+            // uninstall info must not end up in the package. Refresh drops the state rsExe read
+            // before RailSim.exe was copied, which Mono would keep.
+            rsExe.Refresh();
             rsExe.Attributes = FileAttributes.Normal;
 
             // Delete RailSim.exe and the uninstall info directory.
