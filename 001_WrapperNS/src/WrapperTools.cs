@@ -55,13 +55,16 @@ public partial class Wrapper : Form
     }
 
     // Shell-opens a document or folder of the game folder; a missing one is told to the user.
+    // Mono hands a path to no opener, so there the desktop's opener, xdg-open, is started.
     private void OpenDocument(string relativePath)
     {
         string path = Path.Combine(sDeployment.FullName, relativePath);
-        if (File.Exists(path) || Directory.Exists(path))
-            Process.Start(path);
-        else
+        if (!File.Exists(path) && !Directory.Exists(path))
             MessageBox.Show(this, RWGetLocalisedStr("RS_TXT_WRAPPER_DOCUMENT_MISSING") + "\r\n" + path);
+        else if (Environment.OSVersion.Platform == PlatformID.Unix)
+            Process.Start("xdg-open", "\"" + path + "\"");
+        else
+            Process.Start(path);
     }
 
     #endregion
