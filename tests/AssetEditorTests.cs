@@ -43,12 +43,7 @@ namespace Tests
         {
             using (GameFolder game = new GameFolder())
             {
-                StringWriter output = new StringWriter();
-                TextWriter console = Console.Out;
-                Console.SetOut(output);
-                try { Main(); }
-                finally { Console.SetOut(console); }
-                Assert.Equal("WrapperSettings.xml: missing", output.ToString().Trim());
+                Assert.Equal("WrapperSettings.xml: missing", GameFolder.ConsoleOutput(() => Main()).Trim());
                 Assert.Equal("", game.Log);
 
                 game.Write("WrapperSettings.xml", Settings("2", "1280x720", "false", "0"));

@@ -114,6 +114,17 @@ namespace Tests
                 .Concat(form.Controls.Cast<Control>().Select(c => c.Text)));
         }
 
+        /// <summary>What run writes to the console.</summary>
+        public static string ConsoleOutput(Action run)
+        {
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try { run(); }
+            finally { Console.SetOut(console); }
+            return output.ToString();
+        }
+
         public static Action<Form> Press(DialogResult result)
         {
             return form => form.DialogResult = result;

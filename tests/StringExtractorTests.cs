@@ -131,19 +131,12 @@ namespace Tests
         {
             using (GameFolder game = new GameFolder())
             {
-                StringWriter output = new StringWriter();
-                TextWriter console = Console.Out;
-                Console.SetOut(output);
-                try
-                {
-                    StringExtractor.StringExtractor.ExtractStrings(new[] { "-languages", "en", "-input", "." }, new ProgressDialog());
-                    Assert.StartsWith("Usage:", output.ToString());
-                    output.GetStringBuilder().Clear();
-                    StringExtractor.StringExtractor.ExtractStrings(new[] { "-output", "x.xls", "-languages", "english", "-input", "." }, new ProgressDialog());
-                    Assert.StartsWith("No languages specified" + Environment.NewLine + "Usage:", output.ToString());
-                    StringExtractor.StringExtractor.ExtractStrings(new[] { "-input", ".", "-output" }, new ProgressDialog());
-                }
-                finally { Console.SetOut(console); }
+                Assert.StartsWith("Usage:", GameFolder.ConsoleOutput(() =>
+                    StringExtractor.StringExtractor.ExtractStrings(new[] { "-languages", "en", "-input", "." }, new ProgressDialog())));
+                Assert.StartsWith("No languages specified" + Environment.NewLine + "Usage:", GameFolder.ConsoleOutput(() =>
+                    StringExtractor.StringExtractor.ExtractStrings(new[] { "-output", "x.xls", "-languages", "english", "-input", "." }, new ProgressDialog())));
+                Assert.StartsWith("Usage:", GameFolder.ConsoleOutput(() =>
+                    StringExtractor.StringExtractor.ExtractStrings(new[] { "-input", ".", "-output" }, new ProgressDialog())));
                 Assert.False(File.Exists(game.PathOf("x.xls")));
             }
         }
