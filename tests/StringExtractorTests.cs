@@ -16,7 +16,7 @@ namespace Tests
     {
         const string K1 = "11111111-1111-1111-1111-111111111111";
         const string K2 = "22222222-2222-2222-2222-222222222222";
-        const string Header = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<cRecordSet xmlns:d=\"http://www.kuju.com/TnT/2003/Delta\" d:version=\"1.0\"><Record>";
+        const string Header = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<cRecordSet xmlns:d=\"http://www.brimedor.com/TnT/2003/Delta\" d:version=\"1.0\"><Record>";
 
         static string Entry(string english, string key, string more = "")
         {

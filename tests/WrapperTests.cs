@@ -43,7 +43,7 @@ namespace Tests
         {
             using (GameFolder game = new GameFolder())
             {
-                string pak = game.Write("Assets/Kuju/Set/Blueprints.pak", "cache");
+                string pak = game.Write("Assets/Acme/Set/Blueprints.pak", "cache");
                 // Version 0 had no version slot: every value moves up one, the language becomes "en".
                 WriteSettings(game, "1280x720", "true", "4", "false", "false", "true", "false", "true", "false", "fr", "2x1");
                 new Wrapper().Dispose();
@@ -54,7 +54,7 @@ namespace Tests
                 new Wrapper().Dispose();
                 Assert.Equal(new[] { "2", "800x600", "false", "0", "false", "false", "true", "false", "false", "true", "en", "1x1", "v6.7c" }, ReadSettings(game));
 
-                game.Write("Assets/Kuju/Set/Blueprints.pak", "cache");
+                game.Write("Assets/Acme/Set/Blueprints.pak", "cache");
                 WriteSettings(game, "2", "800x600", "false", "0", "false", "false", "true", "false", "false", "true", "de", "1x1", "v6.7c");
                 DateTime saved = File.GetLastWriteTimeUtc(game.PathOf("WrapperSettings.xml"));
                 new Wrapper().Dispose();
