@@ -23,6 +23,7 @@ namespace Tests
             {
                 game.Write("Content/Routes/R/a.xml", "<a/>");
                 game.Write("Content/Routes/R/Sub/b.xml", "<b/>");
+                Directory.CreateDirectory(game.PathOf("Content/Routes/R/Empty"));
                 game.Write("Content/Routes/S/c.xml", "<c/>");
                 using (Wrapper wrapper = PackageTests.Shown())
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.IO.Compression;
@@ -50,13 +51,18 @@ namespace Tests
             {
                 game.Write("Assets/Prov/Set/a.txt", "asset a");
                 game.Write("Content/Routes/r/b.txt", "asset b");
+                Directory.CreateDirectory(game.PathOf("Assets/Prov/Wagon"));
                 using (Wrapper wrapper = Shown())
                 {
                     AssetsTreeView assets = GameFolder.Field<AssetsTreeView>(wrapper, "AssetsTV");
                     Assert.Equal(new[] { "Prov", "Content" }, assets.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    TreeNode wagon = assets.Nodes["Assets/Prov"].Nodes.Cast<TreeNode>().Single(n => n.Text == "Wagon");
+                    Assert.Equal(new object[] { "", Color.DarkCyan, Color.Gray }, new object[] { wagon.Name, wagon.ForeColor, assets.Nodes.Find("Assets/Prov/Set/a.txt", true)[0].ForeColor });
                     assets.Nodes["Assets/Prov"].Checked = true;
                     assets.Nodes["Content"].Nodes["Content/Routes"].Nodes["Content/Routes/r"].Nodes["Content/Routes/r/b.txt"].Checked = true;
                     GameFolder.Call(wrapper, "PackageAddBtn_Click", null, EventArgs.Empty);
+                    Assert.True(wagon.Checked);
+                    Assert.Equal(new[] { "Assets/Prov/Set/a.txt", "Content/Routes/r/b.txt" }, GameFolder.Field<AssetsTreeView>(wrapper, "PackagerTV").GetAllLeafPaths().Cast<string>());
                     Assert.False(GameFolder.Field<Button>(wrapper, "CreatePackageBtn").Enabled);
                     GameFolder.Field<TextBox>(wrapper, "AuthorTB").Text = "Zoë";
                     GameFolder.Field<ComboBox>(wrapper, "licenceCB").SelectedIndex = 1;

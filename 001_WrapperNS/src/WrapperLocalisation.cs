@@ -51,7 +51,7 @@ public partial class Wrapper : Form
         ArrayList paths = LocAssetsTV.GetSelectedPaths();
         foreach (string path in paths)
         {
-            if (Directory.Exists(Path.Combine(sDeployment.FullName, path)) && !paths.Contains(Path.GetDirectoryName(path)))
+            if (path.Length > 0 && Directory.Exists(Path.Combine(sDeployment.FullName, path)) && !paths.Contains(Path.GetDirectoryName(path)))
                 arguments += " \"" + path + "\"";
         }
         if (LocPullDotLansCB.Checked)

@@ -49,6 +49,7 @@ public partial class Wrapper : Form
         mRouteNameMappings.Clear();
         mScenarioNameMappings.Clear();
         Dictionary<string, string> folderNames = new Dictionary<string, string>();
+        List<string> emptyFolders = new List<string>();
         foreach (string folder in new string[] { "Assets", "Content" })
         {
             DirectoryInfo di = new DirectoryInfo(Path.Combine(sDeployment.FullName, folder));
@@ -64,6 +65,11 @@ public partial class Wrapper : Form
                 else if (fi.Name == "ScenarioProperties.xml")
                     ReadDisplayName(fi, mScenarioNameMappings, folderNames);
             }
+            foreach (DirectoryInfo sub in di.GetDirectories("*", SearchOption.AllDirectories))
+            {
+                if (sub.GetFileSystemInfos().Length == 0)
+                    emptyFolders.Add(sub.FullName.Substring(sDeployment.FullName.Length + 1));
+            }
         }
         foreach (Package package in mPackages.Values)
         {
@@ -75,13 +81,14 @@ public partial class Wrapper : Form
             }
         }
         List<string> paths = new List<string>(mModel.Assets.Keys);
+        paths.AddRange(emptyFolders);
         paths.Sort(StringComparer.OrdinalIgnoreCase);
         foreach (AssetsTreeView tree in new AssetsTreeView[] { AssetsTV, LocAssetsTV })
         {
             tree.BeginUpdate();
             tree.Nodes.Clear();
             foreach (string path in paths)
-                AddPath(tree.Nodes, path, tree.Prefix, folderNames);
+                AddPath(tree.Nodes, path, tree.Prefix, folderNames, emptyFolders.Contains(path));
             tree.HighLight();
             tree.EndUpdate();
         }
@@ -111,8 +118,9 @@ public partial class Wrapper : Form
     /// <summary>
     /// Adds a path as folder nodes and a leaf: a node's Name is its path, its Text the last part,
     /// or the display name of a folder named in folderNames. A path under prefix shows without it.
+    /// The leaf of an empty folder gets an empty Name, which HighLight shows as such.
     /// </summary>
-    private static void AddPath(TreeNodeCollection nodes, string path, string prefix, Dictionary<string, string> folderNames)
+    private static void AddPath(TreeNodeCollection nodes, string path, string prefix, Dictionary<string, string> folderNames, bool emptyFolder = false)
     {
         string name = "";
         if (prefix != null && path.StartsWith(prefix.Replace('\\', Path.DirectorySeparatorChar)))
@@ -124,7 +132,7 @@ public partial class Wrapper : Form
             string text;
             if (i == parts.Length - 1 || folderNames == null || !folderNames.TryGetValue(parts[i], out text))
                 text = parts[i];
-            nodes = (nodes.ContainsKey(name) ? nodes[name] : nodes.Add(name, text)).Nodes;
+            nodes = (nodes.ContainsKey(name) ? nodes[name] : nodes.Add(emptyFolder && i == parts.Length - 1 ? "" : name, text)).Nodes;
         }
     }
 
