@@ -128,6 +128,10 @@ namespace Tests
                 string pi = game.PathOf("PackageInfo/old.pi");
                 File.WriteAllText(pi, File.ReadAllText(pi).Replace("\nUnknown\n", "\nSomebody else\n"));
                 Assert.Equal(eProtection.eProtected, Package.loadPI("old").Protection);
+                // A record saved without its hash line loads, as Protected.
+                string[] lines = File.ReadAllLines(pi);
+                File.WriteAllLines(pi, lines.Take(lines.Length - 1));
+                Assert.Equal(eProtection.eProtected, Package.loadPI("old").Protection);
             }
         }
 

@@ -117,12 +117,12 @@ namespace Tests
             using (Wrapper wrapper = new Wrapper())
             {
                 CheckedListBox options = GameFolder.Field<CheckedListBox>(wrapper, "cmdLineOptionList");
-                foreach (string option in new[] { "LogMate", "Show 3D Paths", "Enable Backups" })
+                foreach (string option in new[] { "LogMate", "Show 3D Paths", "EnableAsyncKeys", "Enable Backups" })
                     options.SetItemChecked(options.Items.IndexOf(option), true);
                 GameFolder.Field<ComboBox>(wrapper, "ResolutionsCB").Text = "1280x720";
                 File.Delete(game.PathOf("GameManager.log"));
                 GameFolder.Call(wrapper, "StartBtn_Click", null, EventArgs.Empty);
-                Assert.Equal("RWInitForWrapper\ncommandLine= -LogMate -Show3DPaths --enable-backups\nassetEditor=false\n" +
+                Assert.Equal("RWInitForWrapper\ncommandLine= -LogMate -Show3DPaths -EnableAsyncKeys --enable-backups\nassetEditor=false\n" +
                     "option0=1280x720\noption1=false\noption2=0\noption3=false\noption4=false\noption5=true\noption6=false\n" +
                     "option7=false\noption8=false\noption9=en\noption10=1x1\noption11=v6.7c\nRWRun\nRWShutdown\n", game.Log);
                 Assert.Equal("1280x720", ReadSettings(game)[1]);

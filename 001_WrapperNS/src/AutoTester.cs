@@ -91,6 +91,7 @@ namespace WrapperNS
 							else
 							{
 								Log("Failed to open Railworks - timeout reaching front end");
+								KillRW();
 								continue;
 							}
 						}

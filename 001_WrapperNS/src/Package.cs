@@ -67,16 +67,24 @@ namespace WrapperNS
 			p.Name = packageName;
 			p.Created = fi.CreationTime;
 
-			int numAssets = int.Parse(s.ReadLine());
-			p.Author = s.ReadLine();
-			p.Protection = (eProtection)Enum.Parse(typeof(eProtection), s.ReadLine());
-
-			for (int i = 0; i < numAssets; ++i)
+			try
 			{
-				p.Assets[s.ReadLine()] = null;
+				int numAssets = int.Parse(s.ReadLine());
+				p.Author = s.ReadLine();
+				p.Protection = (eProtection)Enum.Parse(typeof(eProtection), s.ReadLine());
+
+				for (int i = 0; i < numAssets; ++i)
+				{
+					p.Assets[s.ReadLine()] = null;
+				}
+				// A record saved without a hash has no last line, and loads as Protected below.
+				string md5 = s.ReadLine();
+				p.MD5 = md5 == null ? null : ToByteArray(md5);
 			}
-			p.MD5 = ToByteArray(s.ReadLine());
-			s.Close();
+			finally
+			{
+				s.Close();
+			}
 
 			byte[] calcMD5 = p.calcMD5(SALT);
 
@@ -139,14 +147,17 @@ namespace WrapperNS
 			Dictionary<string, HashSetNull> assets = new Dictionary<string, HashSetNull>();
 			foreach (DirectoryInfo d in di.GetDirectories())
 			{
-				ScanAssetFiles(d);
-				foreach (FileInfo fi in d.GetFiles())
+				foreach (string s in ScanAssetFiles(d).Keys)
 				{
-					if (!Wrapper.sForbiddenExtensions.ContainsKey(fi.Extension))
-					{
-						string s = fi.FullName.Substring(sRootOffset);
-						assets[s] = null;
-					}
+					assets[s] = null;
+				}
+			}
+			foreach (FileInfo fi in di.GetFiles())
+			{
+				if (!Wrapper.sForbiddenExtensions.ContainsKey(fi.Extension))
+				{
+					string s = fi.FullName.Substring(sRootOffset);
+					assets[s] = null;
 				}
 			}
 			return assets;

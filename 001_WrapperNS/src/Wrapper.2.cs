@@ -227,7 +227,7 @@ namespace WrapperNS
                 }
                 if (item.Contains("Async"))
                 {
-                    mCommandLine += " EnableAsyncKeys";
+                    mCommandLine += " -EnableAsyncKeys";
                 }
                 if (item.Contains("ControlStateDialog"))
                 {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.IO;
 using Microsoft.Win32;
+using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace WrapperNS
@@ -120,6 +121,7 @@ namespace WrapperNS
                 if (!PackageUninstallInfoDI.Exists)
                 {
                     MessageBox.Show(this, RWGetLocalisedStr("RS_TXT_WRAPPER_NO_ADD_ONS"));
+                    trainSimDirInfo.Delete(true);
                     return;
                 }
 
@@ -468,7 +470,7 @@ namespace WrapperNS
         {
             // Fetch the XML into memory
             byte[] textBuffer = new byte[rpkEntry.Size];
-            rpkStream.Read(textBuffer, 0, (int)(rpkEntry.Size));
+            StreamUtils.ReadFully(rpkStream, textBuffer);
             int guidCount = (int)(textBuffer[0]);
             int headerOffset = (37 * guidCount) + 1 + 1;
             string routeXMLStr = UTF8Encoding.UTF8.GetString(textBuffer, headerOffset, (int)(rpkEntry.Size) - headerOffset);
@@ -515,7 +517,7 @@ namespace WrapperNS
         {
             // Fetch the Scenario properties into memory
             byte[] textBuffer = new byte[rpkEntry.Size];
-            rpkStream.Read(textBuffer, 0, (int)(rpkEntry.Size));
+            StreamUtils.ReadFully(rpkStream, textBuffer);
             int guidCount = (int)(textBuffer[0]);
             int headerOffset = (37 * guidCount) + 1 + 1;
             string scenarioXMLStr = UTF8Encoding.UTF8.GetString(textBuffer, headerOffset, (int)(rpkEntry.Size) - headerOffset);

@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
+using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace WrapperNS
@@ -128,6 +129,7 @@ public partial class Wrapper : Form
         if (!uninstallInfoDirInfo.Exists)
         {
             MessageBox.Show(this, RWGetLocalisedStr("RS_TXT_WRAPPER_NO_ADD_ONS"));
+            di.Delete(true);
             return;
         }
         
@@ -553,7 +555,7 @@ public partial class Wrapper : Form
     ArrayList extractRouteDotXml(ZipInputStream rpkStream, ZipEntry rpkEntry, int pathOffset)
     {
         byte[] data = new byte[rpkEntry.Size];
-        rpkStream.Read(data, 0, (int)rpkEntry.Size);
+        StreamUtils.ReadFully(rpkStream, data);
         // Could be more needed at beginning for 4.0xxx files.
         int offset = data[0];
         // The first byte sets how many leading bytes are skipped before the UTF-8 text. With
@@ -614,7 +616,7 @@ public partial class Wrapper : Form
     ArrayList extractScenarioInfoDotXml(ZipInputStream rpkStream, ZipEntry rpkEntry, int pathOffset)
     {
         byte[] data = new byte[rpkEntry.Size];
-        rpkStream.Read(data, 0, (int)rpkEntry.Size);
+        StreamUtils.ReadFully(rpkStream, data);
         // Could be more needed at beginning for 4.0xxx files.
         int offset = data[0];
         // Same skip rule as extractRouteDotXml: data[0] = 0 skips 2 bytes, data[0] = 1 skips 39.
@@ -1066,7 +1068,7 @@ public partial class Wrapper : Form
             if (s.Contains("3D")) mCommandLine += " -Show3DPaths";
             if (s.Contains("Lua")) mCommandLine += " -lua-debug-messages";
             if (s.Contains("Driver")) mCommandLine += " -ShowDriverList";
-            if (s.Contains("Async")) mCommandLine += " EnableAsyncKeys";
+            if (s.Contains("Async")) mCommandLine += " -EnableAsyncKeys";
             if (s.Contains("ControlStateDialog")) mCommandLine += " -ShowControlStateDialog";
             if (s.Contains("Enable Backups")) mCommandLine += " --enable-backups";
         }
