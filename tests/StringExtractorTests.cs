@@ -57,16 +57,13 @@ namespace Tests
 
         static ProgressDialog Extract(GameFolder game, string xls)
         {
-            game.Write("Route/a.xml", Header + Entry("Hello", K1, "<German d:type=\"cDeltaString\">Hallo</German>") +
+            game.Write("Route/a.xml", Header + Entry("Hello", K1, "<German d:type=\"cDeltaString\">Hallo</German><Spanish d:type=\"cDeltaString\">Hola</Spanish>") +
                 Entry("No key here", null, "<OtherLanguages><Language>sv</Language><String>Ingen nyckel</String></OtherLanguages>") + "</Record></cRecordSet>");
             game.Write("Route/b.bin", Header + Entry("From bin", K2) + "</Record></cRecordSet>");
             File.WriteAllBytes(game.PathOf("Route/de.lan"), Lan(K1, "Hallo aus lan"));
             game.Write("Route/Scenarios/s/c.xml", Header + Entry("Ignored", K2) + "</Record></cRecordSet>");
             ProgressDialog dialog = new ProgressDialog();
-            StringExtractor.StringExtractor.ExtractStrings(new[] { "-output", xls, "-languages", "en", "de", "sv", "-input", "Route", "-pulldotlans" }, dialog);
-            // The export leaves its .xml readers to the end of its process; here that end is stood in for.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+            StringExtractor.StringExtractor.ExtractStrings(new[] { "-output", xls, "-languages", "en", "de", "sv", "es", "-input", "Route", "-pulldotlans" }, dialog);
             return dialog;
         }
 
@@ -79,15 +76,15 @@ namespace Tests
                 ProgressDialog dialog = Extract(game, xls);
                 Assert.Equal("Complete: 3 strings found in 3 files", Messages(dialog).Last());
                 List<string[]> rows = Rows(xls);
-                Assert.Equal(new[] { "ID", "PATH", "FILENAME", "CONTEXT", "NOTES", "MAXLENGTH", "en", "de", "sv" }, rows[0]);
+                Assert.Equal(new[] { "ID", "PATH", "FILENAME", "CONTEXT", "NOTES", "MAXLENGTH", "en", "de", "sv", "es" }, rows[0]);
                 Assert.Equal("XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX", rows[1][0]);
                 Assert.Matches("^X{1000,}$", rows[1][8]);
                 Assert.Equal(5, rows.Count);
-                Assert.Equal(new[] { K1, "Route", game.PathOf("Route/a.xml"), "", "", "", "Hello", "Hallo aus lan", "" }, rows.Single(r => r[0] == K1));
+                Assert.Equal(new[] { K1, "Route", game.PathOf("Route/a.xml"), "", "", "", "Hello", "Hallo aus lan", "", "Hola" }, rows.Single(r => r[0] == K1));
                 string[] keyless = rows.Single(r => r[6] == "No key here");
                 Assert.True(Guid.TryParse(keyless[0], out Guid unused));
-                Assert.Equal(new[] { "", "Ingen nyckel" }, keyless.Skip(7));
-                Assert.Equal(new[] { K2, "Route", game.PathOf("Route/b.xml"), "", "", "", "From bin", "", "" }, rows.Single(r => r[0] == K2));
+                Assert.Equal(new[] { "", "Ingen nyckel", "" }, keyless.Skip(7));
+                Assert.Equal(new[] { K2, "Route", game.PathOf("Route/b.xml"), "", "", "", "From bin", "", "", "" }, rows.Single(r => r[0] == K2));
                 Assert.False(File.Exists(game.PathOf("Route/b.xml")));
             }
         }

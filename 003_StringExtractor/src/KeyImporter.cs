@@ -84,9 +84,15 @@ namespace StringExtractor
                 OleDbCommand command = new OleDbCommand("SELECT * FROM [Sheet1$]", xls);
                 OleDbDataAdapter adapter = new OleDbDataAdapter();
                 adapter.SelectCommand = command;
-                adapter.Fill(ds);
+                try
+                {
+                    adapter.Fill(ds);
+                }
+                finally
+                {
+                    xls.Close();
+                }
                 mProgressDialog.SetProgress(0.05f);
-                xls.Close();
 
                 IEnumerator tableEnum = ds.Tables.GetEnumerator();
                 tableEnum.MoveNext();
@@ -307,13 +313,15 @@ namespace StringExtractor
                 processInfo.Arguments = "\"" + filename + "\"";
                 processInfo.CreateNoWindow = true;
                 processInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                Process serz = Process.Start(processInfo);
-                if (serz != null)
+                using (Process serz = Process.Start(processInfo))
                 {
-                    serz.WaitForExit();
-                    if (serz.ExitCode == 0)
+                    if (serz != null)
                     {
-                        return true;
+                        serz.WaitForExit();
+                        if (serz.ExitCode == 0)
+                        {
+                            return true;
+                        }
                     }
                 }
             }

@@ -184,13 +184,15 @@ namespace StringExtractor
                 processInfo.Arguments = "\"" + filename + "\"";
                 processInfo.CreateNoWindow = true;
                 processInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                Process serz = Process.Start(processInfo);
-                if (serz != null)
+                using (Process serz = Process.Start(processInfo))
                 {
-                    serz.WaitForExit();
-                    if (serz.ExitCode == 0)
+                    if (serz != null)
                     {
-                        return true;
+                        serz.WaitForExit();
+                        if (serz.ExitCode == 0)
+                        {
+                            return true;
+                        }
                     }
                 }
             }
@@ -445,9 +447,11 @@ namespace StringExtractor
                     mProgressDialog.SetCurrentFile(file.Name);
                     try
                     {
-                        XmlTextReader reader = new XmlTextReader(file.FullName);
-                        reader.XmlResolver = null;
-                        ReadXML(reader, file.FullName);
+                        using (XmlTextReader reader = new XmlTextReader(file.FullName))
+                        {
+                            reader.XmlResolver = null;
+                            ReadXML(reader, file.FullName);
+                        }
                     }
                     catch (Exception e)
                     {
