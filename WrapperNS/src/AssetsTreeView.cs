@@ -64,11 +64,11 @@ namespace WrapperNS
 
     public void HighLight()
     {
-      HightlightNodes(this.Nodes);
+      HighlightNodes(this.Nodes);
     }
 
 
-    void HightlightNodes(TreeNodeCollection nodes)
+    void HighlightNodes(TreeNodeCollection nodes)
     {
       foreach (TreeNode node in nodes)
       {
@@ -101,8 +101,8 @@ namespace WrapperNS
             // "NO" marks the node for callers.
             foreach (string pkg in pkgs)
             {
-              Package mPackage = Wrapper.Instance.mPackages[pkg];
-              if (mPackage.Protection == eProtection.eProtected)
+              Package package = Wrapper.Instance.mPackages[pkg];
+              if (package.Protection == eProtection.eProtected)
               {
                 // RouteProperties.xml keeps its count colour and gets no Tag even inside a
                 // protected package.
@@ -122,7 +122,7 @@ namespace WrapperNS
         }
         else
         {
-          HightlightNodes(node.Nodes);
+          HighlightNodes(node.Nodes);
         }
       }
     }

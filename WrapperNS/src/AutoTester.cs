@@ -19,7 +19,7 @@ namespace WrapperNS
 		private const string TestLibName = "TestLib.dll";
 		private const string RWProcName = "RailWorksProc2.exe";
 
-		private Process mRWProccess;
+		private Process mRWProcess;
 		private string mLogFilename;
 
 		[DllImport(TestLibName, CallingConvention = CallingConvention.Cdecl)]
@@ -33,7 +33,7 @@ namespace WrapperNS
 
 		public AutoTester()
 		{
-			mRWProccess = null;
+			mRWProcess = null;
 			mLogFilename = "AutoTest_" + DateTime.Now.ToString("s").Replace(':', '_') + ".log";
 		}
 
@@ -41,15 +41,15 @@ namespace WrapperNS
 		{
 			string[] path;
 			string routeAsset, scenarioAsset, routeName, scenarioName;
-			Boolean runSceneriesDone;
+			Boolean runScenarioDone;
 			int runTimeout;
 			try
 			{
-				foreach (string imb in candidates)
+				foreach (string candidate in candidates)
 				{
 					Log("----------------------------------------------------------");
 					Log("");
-					path = imb.Split('\\');
+					path = candidate.Split('\\');
 					routeAsset = path[2];
 					scenarioAsset = path[4];
 					if (Wrapper.IsGuid(routeAsset) && Wrapper.IsGuid(scenarioAsset))
@@ -76,14 +76,14 @@ namespace WrapperNS
 
 						TestLibClearQueue();
 
-						mRWProccess = Process.Start(RWProcName, "1024x768 false 0 false false true false false false en 1x1 false -AutoTest -LogMate");
+						mRWProcess = Process.Start(RWProcName, "1024x768 false 0 false false true false false false en 1x1 false -AutoTest -LogMate");
 
 						Thread.Sleep(5000);
 
 						if (!WaitForEvent("FRONT_END_LOADED", STARTUP_TIMEOUT, true))
 						{
-							Log(imb);
-							if (mRWProccess.HasExited)
+							Log(candidate);
+							if (mRWProcess.HasExited)
 							{
 								Log("Failed to open Railworks - process exited");
 								continue;
@@ -98,8 +98,8 @@ namespace WrapperNS
 						TestLibPostEvent(ToCStyleCharArray("LOAD_ROUTES"), ToCStyleCharArray(""));
 						if (!WaitForEvent("ROUTES_LOADED", UI_TIMEOUT, true))
 						{
-							Log(imb);
-							if (mRWProccess.HasExited)
+							Log(candidate);
+							if (mRWProcess.HasExited)
 							{
 								Log("Failed to load routes list - process exited");
 								continue;
@@ -114,8 +114,8 @@ namespace WrapperNS
 						TestLibPostEvent(ToCStyleCharArray("LOAD_SCENARIOS"), ToCStyleCharArray(routeAsset));
 						if (!WaitForEvent("SCENARIOS_LOADED", UI_TIMEOUT, true))
 						{
-							Log(imb);
-							if (mRWProccess.HasExited)
+							Log(candidate);
+							if (mRWProcess.HasExited)
 							{
 								Log("Failed to load scenarios list - process exited");
 								continue;
@@ -130,8 +130,8 @@ namespace WrapperNS
 						TestLibPostEvent(ToCStyleCharArray("LOAD_SCENARIO"), ToCStyleCharArray(scenarioAsset));
 						if (!WaitForEvent("SCENARIO_LOADED", SCENARIO_LOAD_TIMEOUT, true))
 						{
-							Log(imb);
-							if (mRWProccess.HasExited)
+							Log(candidate);
+							if (mRWProcess.HasExited)
 							{
 								Log("Failed to load scenario - process exited ********");
 								continue;
@@ -155,33 +155,33 @@ namespace WrapperNS
 
 						if (testScenarios)
 						{
-							runSceneriesDone = false;
+							runScenarioDone = false;
 							runTimeout = SCENARIO_RUN_TIMEOUT;
 							TestLibPostEvent(ToCStyleCharArray("RUN_SCENARIO"), ToCStyleCharArray(""));
-							while (!runSceneriesDone)
+							while (!runScenarioDone)
 							{
-								runSceneriesDone = TestLibEventPosted(ToCStyleCharArray("SCENARIO_RUN_SUCCEED"));
-								if (runSceneriesDone)
+								runScenarioDone = TestLibEventPosted(ToCStyleCharArray("SCENARIO_RUN_SUCCEED"));
+								if (runScenarioDone)
 								{
 									Log("Succeded in RUN scenario:");
 									Log(TestLibConsumeEvent(ToCStyleCharArray("SCENARIO_RUN_SUCCEED")).ToString());
 								}
-								else if (runSceneriesDone = TestLibEventPosted(ToCStyleCharArray("SCENARIO_RUN_FAILED")))
+								else if (runScenarioDone = TestLibEventPosted(ToCStyleCharArray("SCENARIO_RUN_FAILED")))
 								{
-									Log(imb);
+									Log(candidate);
 									Log("Failed in RUN scenario:");
 									Log(TestLibConsumeEvent(ToCStyleCharArray("SCENARIO_RUN_FAILED")).ToString());
 								}
-								else if (runSceneriesDone = TestLibEventPosted(ToCStyleCharArray("SCENARIO_RUN_COP")))
+								else if (runScenarioDone = TestLibEventPosted(ToCStyleCharArray("SCENARIO_RUN_COP")))
 								{
-									Log(imb);
+									Log(candidate);
 									Log("Cant RUN(scenario contains COP) scenario:");
 									Log(TestLibConsumeEvent(ToCStyleCharArray("SCENARIO_RUN_COP")).ToString());
 								}
-								else if (mRWProccess.HasExited)
+								else if (mRWProcess.HasExited)
 								{
-									Log(imb);
-									runSceneriesDone = true;
+									Log(candidate);
+									runScenarioDone = true;
 									Log("Crash in RUN scenario");
 								}
 								else
@@ -191,7 +191,7 @@ namespace WrapperNS
 									if (runTimeout < 0)
 									{
 										Log("Timed out");
-										runSceneriesDone = true;
+										runScenarioDone = true;
 									}
 								}
 							}
@@ -220,7 +220,7 @@ namespace WrapperNS
 			{
 				Thread.Sleep(100); // Let other things happen
 				timeoutMillis -= 100;
-				if (timeoutMillis <= 0 || mRWProccess.HasExited)
+				if (timeoutMillis <= 0 || mRWProcess.HasExited)
 				{
 					return false;
 				}
@@ -243,13 +243,13 @@ namespace WrapperNS
 
 		private void KillRW()
 		{
-			if (mRWProccess != null)
+			if (mRWProcess != null)
 			{
-				if (!mRWProccess.HasExited)
+				if (!mRWProcess.HasExited)
 				{
 					try
 					{
-						mRWProccess.Kill();
+						mRWProcess.Kill();
 					}
 					catch (Exception)
 					{
@@ -263,7 +263,7 @@ namespace WrapperNS
 			char[] ret = new char[text.Length + 1];
 			for (int i = 0; i < text.Length; i++)
 			{
-				ret[i] = text.ToCharArray()[i];
+				ret[i] = text[i];
 			}
 			ret[text.Length] = '\0';
 			return ret;

@@ -85,7 +85,7 @@ namespace WrapperNS
             this.BlueprintsBtn = new System.Windows.Forms.Button();
             this.DepotBtn = new System.Windows.Forms.Button();
             this.WrapperTabLocalisation = new System.Windows.Forms.TabPage();
-            this.AutoTextFullCB = new System.Windows.Forms.CheckBox();
+            this.AutoTestFullCB = new System.Windows.Forms.CheckBox();
             this.AutoTestBtn = new System.Windows.Forms.Button();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
@@ -1222,7 +1222,7 @@ namespace WrapperNS
             // 
             this.WrapperTabLocalisation.BackgroundImage = global::WrapperNS.Properties.Resources.wrapper_bg;
             this.WrapperTabLocalisation.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.WrapperTabLocalisation.Controls.Add(this.AutoTextFullCB);
+            this.WrapperTabLocalisation.Controls.Add(this.AutoTestFullCB);
             this.WrapperTabLocalisation.Controls.Add(this.AutoTestBtn);
             this.WrapperTabLocalisation.Controls.Add(this.splitContainer1);
             this.WrapperTabLocalisation.Controls.Add(this.ImportKeysCB);
@@ -1237,17 +1237,17 @@ namespace WrapperNS
             this.WrapperTabLocalisation.Text = "Localisation";
             this.WrapperTabLocalisation.UseVisualStyleBackColor = true;
             // 
-            // AutoTextFullCB
+            // AutoTestFullCB
             // 
-            this.AutoTextFullCB.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-            this.AutoTextFullCB.AutoSize = true;
-            this.AutoTextFullCB.Location = new System.Drawing.Point(851, 513);
-            this.AutoTextFullCB.Name = "AutoTextFullCB";
-            this.AutoTextFullCB.Size = new System.Drawing.Size(108, 17);
-            this.AutoTextFullCB.TabIndex = 32;
-            this.AutoTextFullCB.Text = "Full Run Through";
-            this.AutoTextFullCB.UseVisualStyleBackColor = true;
-            this.AutoTextFullCB.Visible = false;
+            this.AutoTestFullCB.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+            this.AutoTestFullCB.AutoSize = true;
+            this.AutoTestFullCB.Location = new System.Drawing.Point(851, 513);
+            this.AutoTestFullCB.Name = "AutoTestFullCB";
+            this.AutoTestFullCB.Size = new System.Drawing.Size(108, 17);
+            this.AutoTestFullCB.TabIndex = 32;
+            this.AutoTestFullCB.Text = "Full Run Through";
+            this.AutoTestFullCB.UseVisualStyleBackColor = true;
+            this.AutoTestFullCB.Visible = false;
             // 
             // AutoTestBtn
             // 
@@ -1591,7 +1591,7 @@ namespace WrapperNS
         private System.Windows.Forms.Button BlueprintsBtn;
         private System.Windows.Forms.Button DepotBtn;
         private System.Windows.Forms.TabPage WrapperTabLocalisation;
-        private System.Windows.Forms.CheckBox AutoTextFullCB;
+        private System.Windows.Forms.CheckBox AutoTestFullCB;
         private System.Windows.Forms.Button AutoTestBtn;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.SplitContainer splitContainer2;

@@ -104,7 +104,7 @@ public partial class Wrapper : Form
             if (parts.Length == 5 && parts[0] == "Content" && parts[1] == "Routes" && parts[3] == "Scenarios")
                 candidates.Add(string.Join("\\", parts));
         }
-        new AutoTester().TestAllScenariosLoad(AutoTextFullCB.Checked, candidates);
+        new AutoTester().TestAllScenariosLoad(AutoTestFullCB.Checked, candidates);
     }
 
     #endregion
