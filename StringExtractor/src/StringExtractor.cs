@@ -324,7 +324,7 @@ namespace StringExtractor
 
                 foreach (SetOfStrings strings in mStrings)
                 {
-                    foreach (UserLocalisedString cls in strings.Strings)
+                    foreach (UserLocalisedString userString in strings.Strings)
                     {
                         // Stays false unless some language has non-empty text; rows with no
                         // translation in any column are skipped.
@@ -334,14 +334,14 @@ namespace StringExtractor
                         // Values are bound as positional "?" parameters in the same order as the
                         // column list: ID, PATH, FILENAME (the source file), then each language.
                         sql += "?, ";
-                        values.Add(cls.Key);
+                        values.Add(userString.Key);
                         sql += "?, ";
                         values.Add(strings.Path);
                         sql += "?";
-                        values.Add(cls.Source);
+                        values.Add(userString.Source);
                         foreach (string lang in mLanguages.Keys)
                         {
-                            string localisedString = GetLocalisedString(strings, cls, lang);
+                            string localisedString = GetLocalisedString(strings, userString, lang);
                             if (localisedString != null && localisedString != "")
                             {
                                 isNonEmpty = true;
@@ -810,8 +810,7 @@ namespace StringExtractor
                 }
                 len++;
             }
-            Encoding ascii = Encoding.ASCII;
-            return ascii.GetString(data, offset, len);
+            return Encoding.ASCII.GetString(data, offset, len);
         }
 
         /// <summary>
@@ -829,8 +828,7 @@ namespace StringExtractor
                 }
                 len += 2;
             }
-            Encoding unicode = Encoding.Unicode;
-            return unicode.GetString(data, offset, len);
+            return Encoding.Unicode.GetString(data, offset, len);
         }
     }
 }

@@ -679,7 +679,7 @@ public partial class Wrapper : Form
         // Mask read only
         if ((fileAttribs & FileAttributes.ReadOnly) != 0)
             if (fi.Exists)
-                fi.Attributes = fi.Attributes - 1;
+                fi.Attributes &= ~FileAttributes.ReadOnly;
 
         using (FileStream fsT = fi.Create())
         {

@@ -314,7 +314,7 @@ public partial class Wrapper : Form
         {
             fs.WriteByte((byte)author.Length);
             fs.Write(author, 0, author.Length);
-            fs.WriteByte((byte)(eProtection)licenceCB.Items.IndexOf(licenceCB.Text));
+            fs.WriteByte((byte)licenceCB.Items.IndexOf(licenceCB.Text));
             using (ZipOutputStream zip = new ZipOutputStream(fs))
             {
                 foreach (string path in PackagerTV.GetAllLeafPaths())
